@@ -41,7 +41,8 @@ public class DeadEnemy : MonoBehaviour {
 			missionBatleMax = GameData.MissionData[GlobalParam.MissionID,0];
 		}
 		//ボス判定
-		if(GlobalParam.enemyNum+1 >missionBatleMax){
+		// EnemyDead has already counted this kill, so only the boss is past the mission's total.
+		if(GlobalParam.enemyNum >missionBatleMax){
 			// The flag must be set before the first DeafEffPlay call so that every burst,
 			// including the first, is scattered.
 			bossDeadFlg = true;

@@ -142,9 +142,9 @@ public class EXPBar : MonoBehaviour {
 
 		//過去の終了時間と今の時間から計算
 		long deff = (DateTime.Now.Ticks-oldTime)/10000000;
-		// Time beyond 12 hours counts far less. 86,400 s becomes 43,200 + 129,600/2000 = 43,264.
+		// Time beyond 12 hours counts far less. 86,400 s becomes 43,200 + 43,200/2000 = 43,221.
 		if(deff > 43200){
-			long tmpDeff = deff + 43200;
+			long tmpDeff = deff - 43200;
 			deff = 43200+(tmpDeff / (10*100*2));
 		}
 		long getBasisExpDeff;

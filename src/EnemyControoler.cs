@@ -112,9 +112,9 @@ public class EnemyControoler : MonoBehaviour {
 					// -1 means no party member is alive, so the attack is dropped instead of
 					// indexing the party arrays.
 					if(target!=-1){
-						// Lunge left by 0.08; the z value is taken from y, and the later reset to
-						// enemyDefoltPos undoes it.
-						enemySprite.gameObject.transform.position=new Vector3(enemySprite.gameObject.transform.position.x-0.08f, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.y);
+						// Lunge left by 0.08, keeping z; the later reset to enemyDefoltPos brings it
+						// home.
+						enemySprite.gameObject.transform.position=new Vector3(enemySprite.gameObject.transform.position.x-0.08f, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.z);
 						attakingFlg=true;
 						EnemyAttack(target);
 					}else{
@@ -130,7 +130,7 @@ public class EnemyControoler : MonoBehaviour {
 					float aa=Mathf.Lerp(enemySprite.gameObject.transform.position.x, enemySprite.gameObject.transform.position.x+0.08f, effTime);
 
 
-					enemySprite.gameObject.transform.position=new Vector3(aa, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.y);
+					enemySprite.gameObject.transform.position=new Vector3(aa, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.z);
 
 					if(effAddTime>effTime){
 						

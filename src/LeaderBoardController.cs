@@ -40,6 +40,7 @@ public class LeaderBoardController : MonoBehaviour
         }
         else if (GlobalParam.singInFlg)
         {
+            Social.ShowLeaderboardUI();
         }
 #endif
     }
@@ -53,6 +54,7 @@ public class LeaderBoardController : MonoBehaviour
         }
         else if (GlobalParam.singInFlg)
         {
+            Social.ShowLeaderboardUI();
         }
 #endif
     }
@@ -128,6 +130,7 @@ public class LeaderBoardController : MonoBehaviour
         {
             postText = postTextEn + GlobalParam.SPDansionFloor + postHushEN;
         }
+        Application.OpenURL("https://line.me/R/msg/text/?" + System.Uri.EscapeDataString(postText + PostURL()));
     }
 
     public void PostTwitter()
@@ -142,5 +145,15 @@ public class LeaderBoardController : MonoBehaviour
         {
             postText = postTextEn + GlobalParam.SPDansionFloor + postHushEN;
         }
+        Application.OpenURL("https://twitter.com/intent/tweet?text=" + System.Uri.EscapeDataString(postText) + "&url=" + System.Uri.EscapeDataString(PostURL()));
+    }
+
+    string PostURL()
+    {
+        if (GlobalParam.langage == 0)
+        {
+            return postURL;
+        }
+        return postURLEn;
     }
 }

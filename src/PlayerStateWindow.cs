@@ -203,6 +203,19 @@ public class PlayerStateWindow : MonoBehaviour {
 
 	public GameObject PlayerStatePlanel;
 
+	public void PlayerStateWindowOpen(){
+
+		if(GlobalParam.nowStep != GlobalParam.STEP.TURTREAL){
+			soundButton.SetActive(false);
+			admob.SendMessage("HideBanner");
+			GlobalParam.windowOpenFlg = true;
+			effectCamera.SetActive(false);
+			ButtonWindow.SetActive(false);
+			PlayerStatePlanel.SetActive(true);
+			GlobalParam.PlayerStateWindowShowFlg = true;
+		}
+	}
+
 	public void PlayerStateWindowClose(){
 
 		if(GlobalParam.nowStep != GlobalParam.STEP.TURTREAL){

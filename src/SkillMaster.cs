@@ -325,12 +325,12 @@ public class SkillMaster : MonoBehaviour {
         if(side == "Player")
         {
             // On the Player side an enemy is the attacker. useCharacterID indexes LiveEnemyObj
-            // here, and the enemy's attack is already multiplied by the power percent once.
+            // here, and the power percent is applied once, to the enemy's attack.
             if (GlobalParam.LivePlayerObj[targetNum])
             {
                 _atk = (int)((GlobalParam.LiveEnemyObj[useCharacterID].GetComponent<EnemyControoler>().ATK + GlobalParam.LiveEnemyObj[useCharacterID].GetComponent<EnemyControoler>().upState[0]) * PlayerData.SkillState[skillID, 1] / 100f);
                 _def = GlobalParam.FixState[targetNum, 1] + GlobalParam.LivePlayerObj[targetNum].GetComponent<PlayerControoler>().upState[1];
-                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _kyoumetsu * PlayerData.SkillState[skillID, 1] / 100d);
+                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _kyoumetsu);
             }
         }
         else

@@ -28,6 +28,7 @@ public class SocialController : MonoBehaviour {
 		} else {
 			postStr = (postTextEn+postHushEN);
 		}
+		Application.OpenURL("https://line.me/R/msg/text/?" + System.Uri.EscapeDataString(postStr + PostURL()));
 	}
 	
 	/// <summary>
@@ -41,7 +42,14 @@ public class SocialController : MonoBehaviour {
 		} else {
 			postStr = (postTextEn+postHushEN);
 		}
+		Application.OpenURL("https://twitter.com/intent/tweet?text=" + System.Uri.EscapeDataString(postStr) + "&url=" + System.Uri.EscapeDataString(PostURL()));
+	}
 
+	string PostURL(){
+		if(GlobalParam.langage == 0){
+			return postURL;
+		}
+		return postURLEn;
 	}
 	
 	/// <summary>

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// A party member's skill cut-in: the skill's name, hidden again after a second.
+/// </summary>
+public class CutInPlate : MonoBehaviour {
+
+	public void ShowCutIn(int skillID){
+		if(GlobalParam.langage == 0){
+			GetComponentInChildren<UILabel>().text = PlayerData.SkillNameJp[skillID];
+		}else{
+			GetComponentInChildren<UILabel>().text = PlayerData.SkillNameEn[skillID];
+		}
+		Invoke("HideCutInPlate", 1);
+	}
+
+	void HideCutInPlate(){
+		gameObject.SetActive(false);
+	}
+}
