@@ -10,13 +10,18 @@ using UnityEngine;
 public static class Host
 {
 	public const float step = 0.02f;
+	static bool loaded;
 
 	public static void Boot(string prefsFile, SystemLanguage language)
 	{
 		PlayerPrefs.Load(prefsFile);
 		Application.systemLanguage = language;
 		EngineLoop.quit = false;
-		EngineLoop.sceneBuilder = Scenes.Build;
+		EngineLoop.sceneBuilder = name =>
+		{
+			loaded = true;
+			Scenes.Build(name);
+		};
 		EngineLoop.LoadScene("Main");
 	}
 
@@ -82,7 +87,7 @@ public static class Host
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return null;
-		string scene = EngineLoop.scene;
+		loaded = false;
 		string output;
 		switch (w[0])
 		{
@@ -94,7 +99,7 @@ public static class Host
 			case "resume": EngineLoop.Pause(false); EngineLoop.Frame(step); output = null; break;
 			default: output = "commands: wait SECONDS, tap OBJECT METHOD [ARG], key NAME, show, pause, resume"; break;
 		}
-		if (EngineLoop.scene != scene) output = (output == null ? "" : output + "\n") + "scene " + EngineLoop.scene;
+		if (loaded) output = (output == null ? "" : output + "\n") + "scene " + EngineLoop.scene;
 		return output;
 	}
 }

@@ -130,6 +130,8 @@ public class BattleController : MonoBehaviour {
 		GlobalParam.BossApperFlg = false;
 		GlobalParam.SPDansionBossFlg = false;
 		GlobalParam.demonKingFlg = false;
+		GlobalParam.enemyNum = 0;
+		GlobalParam.PlayerDeadNum = 0;
 	}
 
 	public void BossBattle(){
@@ -144,8 +146,6 @@ public class BattleController : MonoBehaviour {
 		BattleEnd();
 		GlobalParam.DansionFlg = true;
 		GlobalParam.SPDansionFlg = spFlg;
-		GlobalParam.enemyNum = 0;
-		GlobalParam.PlayerDeadNum = 0;
 		Application.LoadLevel("Main");
 	}
 

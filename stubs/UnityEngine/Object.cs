@@ -27,12 +27,10 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
-		// Destroys at once, or after t seconds of game time.
+		// Destroys at the end of the frame, or t seconds of game time later.
 		public static void Destroy(Object obj, float t)
 		{
-			if (IsNull(obj)) return;
-			if (t > 0) EngineLoop.Later(t, () => Destroy(obj));
-			else obj.DestroyNow();
+			if (!IsNull(obj)) EngineLoop.Later(t, () => obj.DestroyNow());
 		}
 
 		internal virtual void DestroyNow() { destroyed = true; }
