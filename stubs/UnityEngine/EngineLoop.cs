@@ -32,6 +32,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) go.DestroyNow();
 			later.Clear();
+			levelToLoad = null;
 			loading = true;
 			try { sceneBuilder(name); }
 			finally { loading = false; }
