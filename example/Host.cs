@@ -23,6 +23,7 @@ public static class Host
 			Scenes.Build(name);
 		};
 		EngineLoop.LoadScene("Main");
+		EngineLoop.Frame(step);
 	}
 
 	public static void Wait(float seconds)
@@ -99,7 +100,11 @@ public static class Host
 			case "resume": EngineLoop.Pause(false); EngineLoop.Frame(step); output = null; break;
 			default: output = "commands: wait SECONDS, tap OBJECT METHOD [ARG], key NAME, show, pause, resume"; break;
 		}
-		if (loaded) output = (output == null ? "" : output + "\n") + "scene " + EngineLoop.scene;
+		if (loaded)
+		{
+			EngineLoop.Frame(step);
+			output = (output == null ? "" : output + "\n") + "scene " + EngineLoop.scene;
+		}
 		return output;
 	}
 }

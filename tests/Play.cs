@@ -35,7 +35,6 @@ public static class Play
 		Social.scores.Clear();
 		UnityEngine.Random.InitState(7);
 		Host.Boot(Path.Combine(dir, "test.prefs"), language);
-		EngineLoop.Frame(Host.step);
 	}
 
 	// Tutorial finished, so play is not paused by it.
