@@ -23,8 +23,16 @@ public static class Program
 		string line;
 		while (!EngineLoop.quit && (line = Console.ReadLine()) != null)
 		{
-			string output = Host.Command(line);
-			if (output != null) Console.WriteLine(output);
+			try
+			{
+				string output = Host.Command(line);
+				if (output != null) Console.WriteLine(output);
+			}
+			catch (Exception e)
+			{
+				// As in the engine, a script's exception is logged and the game goes on.
+				Console.WriteLine(e.GetBaseException().GetType().Name + ": " + e.GetBaseException().Message);
+			}
 		}
 		EngineLoop.Quit();
 		Console.WriteLine("quit");

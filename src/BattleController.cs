@@ -112,6 +112,8 @@ public class BattleController : MonoBehaviour {
 			PlayerPrefs.SetInt("currentArea", GlobalParam.MissionID);
 			ReturnIdle();
 		}else{
+			PlayerPrefs.SetString("HaveExp", GlobalParam.HaveExp.ToString());
+			PlayerPrefs.SetString("HaveGold", GlobalParam.haveGold.ToString());
 			PlayerPrefs.Save();
 			BattleEnd();
 			Application.LoadLevel("Ending");

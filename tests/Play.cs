@@ -1,5 +1,6 @@
 // Starts the game as example/ does, on a fresh save that a test sets up, and plays it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -9,6 +10,15 @@ using Xunit;
 
 public static class Play
 {
+	// GlobalParam as a new run has it.
+	static readonly Lazy<Dictionary<FieldInfo, object>> initial = new Lazy<Dictionary<FieldInfo, object>>(() =>
+	{
+		var values = new Dictionary<FieldInfo, object>();
+		foreach (FieldInfo f in typeof(GlobalParam).GetFields())
+			values[f] = f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null);
+		return values;
+	});
+
 	static readonly string dir = Path.Combine(Path.GetTempPath(), "idle-rpg-tests");
 
 	// Resets the game's statics and starts "Main" with these saved values (key, value, ...).
@@ -30,7 +40,11 @@ public static class Play
 	public static void Restart(SystemLanguage language = SystemLanguage.Japanese)
 	{
 		EngineLoop.Quit();
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
+		foreach (FieldInfo f in typeof(GlobalParam).GetFields())
+		{
+			object first = initial.Value[f];
+			f.SetValue(null, first is Array a ? a.Clone() : first);
+		}
 		typeof(BattleController).GetField("loadFlg", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Social.scores.Clear();
 		UnityEngine.Random.InitState(7);

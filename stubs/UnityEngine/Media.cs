@@ -12,8 +12,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
-		public float volume = 1;
 		public bool isPlaying;
+		float level = 1;
+
+		public float volume
+		{
+			get { return level; }
+			set { level = Mathf.Clamp01(value); }
+		}
 
 		public void Play() { isPlaying = true; }
 
