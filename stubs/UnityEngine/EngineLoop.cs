@@ -60,12 +60,12 @@ namespace UnityEngine
 				if (!b.started && Live(b))
 				{
 					b.started = true;
-					b.Call("Start", null);
+					Run(() => b.Call("Start", null));
 				}
 			foreach (MonoBehaviour b in list)
-				if (b.started && Live(b)) b.Call("Update", null);
+				if (b.started && Live(b)) Run(() => b.Call("Update", null));
 			foreach (MonoBehaviour b in list)
-				if (!b.destroyed) b.Tick(dt);
+				if (!b.destroyed) Run(() => b.Tick(dt));
 			for (int i = 0; i < later.Count; i++)
 			{
 				float left = later[i].Key - dt;
@@ -84,6 +84,13 @@ namespace UnityEngine
 				levelToLoad = null;
 				LoadScene(name);
 			}
+		}
+
+		// As in the engine, a script's exception is logged and the frame goes on.
+		static void Run(Action call)
+		{
+			try { call(); }
+			catch (Exception e) { Debug.LogError(e); }
 		}
 
 		public static void Pause(bool paused)
