@@ -86,9 +86,8 @@ public class BattleTests
 		Play.Until(() => false, 0.1f);
 		var enemy = Play.Get<EnemyControoler>("Enemy0");
 		enemy.ATK = 1000;
-		long before = 0, after = 0;
 		var party = new PlayerControoler[5];
-		for (int i = 0; i < 5; i++) before += (party[i] = Play.Get<PlayerControoler>("Player" + i)).HP;
+		for (int i = 0; i < 5; i++) party[i] = Play.Get<PlayerControoler>("Player" + i);
 		SkillMaster.DoSkill(15, 0);
 		int hit = Array.FindIndex(party, p => p.HP < p.MaxHP);
 		double atk = (int)(1000 * PlayerData.SkillState[15, 1] / 100f), def = GlobalParam.FixState[hit, 1];

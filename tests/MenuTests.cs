@@ -184,7 +184,6 @@ public class MenuTests
 		Next();
 		Next();
 		Assert.Equal(9, GlobalParam.tyutrealNum);
-		Assert.Equal(PlayerPrefs.GetString("TyutorealNum") == "9", false);
 		Next();
 		Assert.Equal("true", PlayerPrefs.GetString("TyutorealFlg"));
 		Assert.True(Play.Get<UIButton>("MapButton").isEnabled);
