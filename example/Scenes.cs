@@ -123,6 +123,24 @@ public static class Scenes
 		itemPlate.itemIcon = Sprite(Obj("ItemIcon", itemPlateObj), "");
 		itemPlate.atlas = atlas;
 
+		// Before the battle: ADController ends an expired boost before the first wave is made.
+		GameObject adMovieButton = Obj("AdMovieButton", buttonWindow);
+		Sprite(adMovieButton, "Buttons_Movie");
+		GameObject ad = Obj("ADController");
+		ad.AddComponent<GoogleMobileAdBanner>();
+		ADController adController = ad.AddComponent<ADController>();
+		UnityAdsButton adsButton = Obj("UnityAdsButton").AddComponent<UnityAdsButton>();
+		adController.unityAdsButton = adsButton;
+		adController.adMoviewYesNoWindow = Label("AdMovieYesNoWindow", panel, "Watch a video for EXP x5?", false).gameObject;
+		adController.adMovieButton = adMovieButton;
+		adController.adMovieArrartWindow = Label("AdMovieArrartWindow", panel, "No video now", false).gameObject;
+		adController.EXPBustText = Label("EXPBustText", panel, "EXP x5", false).gameObject;
+		adController.soundController = sound;
+		adController.getRewardWindow = Label("GetRewardWindow", panel, "EXP x5 for 3 minutes", false).gameObject;
+		adsButton.aDController = adController;
+		adsButton.adMovieButton = adMovieButton;
+		adsButton.soundControler = sound;
+
 		GameObject battle = Obj("BattleContrller");
 		BattleViewController view = battle.AddComponent<BattleViewController>();
 		view.enemyCountLabel = Label("EnemyCount", panel);
@@ -200,8 +218,6 @@ public static class Scenes
 		guards["BattleContrller.BossBattle"] = bossButton;
 		guards["BattleContrller.SPDansionBattle"] = mapButton;
 		guards["BattleContrller.ShopButton"] = mapButton;
-		GameObject adMovieButton = Obj("AdMovieButton", buttonWindow);
-		Sprite(adMovieButton, "Buttons_Movie");
 
 		GameObject tyutoreal = Obj("Tyutoreal", root);
 		tyutorealController tyutor = tyutoreal.AddComponent<tyutorealController>();
@@ -238,21 +254,6 @@ public static class Scenes
 		turtor.trutorealSize = new[] { 4, 4, 4, 4, 4 };
 		turtor.stopButton = turtor.howtoplatButton.AddComponent<UIButton>();
 		turtor.BackSeet = Obj("BackSeet", panel, false);
-
-		GameObject ad = Obj("ADController");
-		ad.AddComponent<GoogleMobileAdBanner>();
-		ADController adController = ad.AddComponent<ADController>();
-		UnityAdsButton adsButton = Obj("UnityAdsButton").AddComponent<UnityAdsButton>();
-		adController.unityAdsButton = adsButton;
-		adController.adMoviewYesNoWindow = Label("AdMovieYesNoWindow", panel, "Watch a video for EXP x5?", false).gameObject;
-		adController.adMovieButton = adMovieButton;
-		adController.adMovieArrartWindow = Label("AdMovieArrartWindow", panel, "No video now", false).gameObject;
-		adController.EXPBustText = Label("EXPBustText", panel, "EXP x5", false).gameObject;
-		adController.soundController = sound;
-		adController.getRewardWindow = Label("GetRewardWindow", panel, "EXP x5 for 3 minutes", false).gameObject;
-		adsButton.aDController = adController;
-		adsButton.adMovieButton = adMovieButton;
-		adsButton.soundControler = sound;
 
 		GameObject leaderBoard = Obj("LeaderBoardController");
 		leaderBoard.AddComponent<LeaderBoardController>().rederBordID = "special_dungeon_floor";

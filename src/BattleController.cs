@@ -37,7 +37,8 @@ public class BattleController : MonoBehaviour {
 		// The step tutorial runs until it has been finished once.
 		GlobalParam.tyutorealFlg = PlayerPrefs.GetString("TyutorealFlg") != "true";
 		tyutorealObj.SetActive(GlobalParam.tyutorealFlg);
-		bossButton.isEnabled = !GlobalParam.tyutorealFlg;
+		// Tutorial step 5 has already enabled the boss button.
+		bossButton.isEnabled = !GlobalParam.tyutorealFlg || PlayerPrefs.GetInt("TyutorealNum") > 5;
 		mapButton.isEnabled = !GlobalParam.tyutorealFlg;
 	}
 
@@ -152,6 +153,7 @@ public class BattleController : MonoBehaviour {
 	}
 
 	public void ShopButton(){
+		BattleEnd();
 		GlobalParam.ShopReroadFlg = false;
 		Application.LoadLevel("Shop");
 	}

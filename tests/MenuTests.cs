@@ -75,6 +75,7 @@ public class MenuTests
 	public void ShopListsBuysUntilGoldRunsOutAndReturns()
 	{
 		Play.Start(Play.Done("HaveGold", "400"));
+		Host.Tap("BattleContrller", "BossBattle");
 		Assert.Equal("scene Shop", Host.Command("tap BattleContrller ShopButton"));
 		Assert.Equal("いらっしゃい", Play.Text("TraderText"));
 		Assert.Equal("400G", Play.Text("HaveGold"));
@@ -93,6 +94,7 @@ public class MenuTests
 		Assert.Equal(75, GlobalParam.haveGold);
 		Host.Tap("ShopController", "CloseShop");
 		Assert.True(Play.Until(() => EngineLoop.scene == "Main", 1));
+		Assert.False(GlobalParam.DansionFlg);
 	}
 
 	[Fact]
@@ -126,8 +128,9 @@ public class MenuTests
 		Play.Restart();
 		Assert.False(GlobalParam.audioFlg);
 		Assert.True(Play.Get<AudioSource>("MainCamera").mute && !Play.Get<AudioListener>("MainCamera").enabled);
-		Assert.Equal("Buttons_Mute", Play.Get<UIButton>("SoundButtonImage").normalSprite);
+		Assert.Equal("Buttons_Mute", Play.Get<UISprite>("SoundButtonImage").spriteName);
 		Host.Tap("SoundController", "SoundSwich");
+		Assert.Equal("Buttons_Sound", Play.Get<UISprite>("SoundButtonImage").spriteName);
 		Assert.True(GlobalParam.audioFlg && Play.Get<AudioListener>("MainCamera").enabled);
 		Host.Tap("SoundController", "BGMController", "false");
 		Assert.True(Play.Until(() => Play.Get<AudioSource>("MainCamera").volume <= 0, 1.1f));
@@ -186,7 +189,7 @@ public class MenuTests
 		Assert.Equal(9, GlobalParam.tyutrealNum);
 		Next();
 		Assert.Equal("true", PlayerPrefs.GetString("TyutorealFlg"));
-		Assert.True(Play.Get<UIButton>("MapButton").isEnabled);
+		Assert.True(Play.Get<UIButton>("BossButton").isEnabled && Play.Get<UIButton>("MapButton").isEnabled);
 		Play.Restart();
 		Assert.False(Host.Find("Tyutoreal").activeSelf);
 		Assert.True(Play.Get<UIButton>("BossButton").isEnabled && Play.Get<UIButton>("MapButton").isEnabled);
@@ -234,6 +237,10 @@ public class MenuTests
 		Host.Tap("ADController", "CloseGetRewardWindow");
 		Assert.False(GlobalParam.windowOpenFlg);
 		Assert.True(Play.Until(() => Host.Find("ExpText(Clone)") != null && Array.IndexOf(new[] { "EXP + 10", "EXP + 15", "EXP + 20" }, Play.Text("ExpText(Clone)")) >= 0, 30));
+		PlayerPrefs.SetString("AdButtonTime", DateTime.Now.AddMinutes(-8).ToString());
+		Assert.True(Play.Until(() => Host.Find("AdMovieButton").activeSelf, 2));
+		Host.Tap("ADController", "ShowAdMovieButton");
+		Assert.Contains("Video ad rewardedVideo shown", Play.Output(() => Host.Tap("ADController", "StartAdMoviewButton")));
 
 		Play.Restart();
 		Play.Until(() => false, 2);
@@ -247,6 +254,8 @@ public class MenuTests
 		Play.Start(Play.Done("GoldBust", "1", "GoldBustTime", Play.Ticks(181), "ADCount", "4"));
 		Assert.Equal(0, PlayerPrefs.GetInt("GoldBust"));
 		Assert.False(Host.Find("EXPBustText").activeSelf);
+		Assert.True(Play.Until(() => Host.Find("ExpText(Clone)") != null, 30));
+		Assert.Contains(Play.Text("ExpText(Clone)"), new[] { "EXP + 2", "EXP + 3", "EXP + 4" });
 		Assert.Equal(5, PlayerPrefs.GetInt("ADCount"));
 		Assert.Contains("Interstitial ad shown", Play.Output(() => Play.Restart()));
 		Assert.Equal(0, PlayerPrefs.GetInt("ADCount"));

@@ -29,7 +29,19 @@ public class UISlider : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-	public string normalSprite;
+	string mNormalSprite;
+
+	// Setting it also shows the sprite on the button.
+	public string normalSprite
+	{
+		get { return mNormalSprite; }
+		set
+		{
+			mNormalSprite = value;
+			UISprite sprite = GetComponent<UISprite>();
+			if (sprite != null) sprite.spriteName = value;
+		}
+	}
 	public bool isEnabled = true;
 }
 

@@ -1,6 +1,6 @@
 // Stand-ins for the sign-in service (Social) and the video ads (UnityEngine.Advertisements).
 // Sign-in always succeeds; scores are kept for this run; an ad is ready once initialised,
-// shows at once and reports Finished.
+// shows at once and reports Finished on the next frame, as the service does after the video.
 using System;
 using System.Collections.Generic;
 
@@ -62,7 +62,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Console.WriteLine("Video ad " + placementId + " shown");
-			if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			if (options != null && options.resultCallback != null) EngineLoop.Later(0, () => options.resultCallback(ShowResult.Finished));
 		}
 	}
 }
