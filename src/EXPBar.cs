@@ -102,7 +102,7 @@ public class EXPBar : MonoBehaviour {
 				}else if(deff < 100000000000000){
 					tmpExp +=5000000000000;
 				}else{
-					tmpExp +=500000000000;
+					tmpExp +=50000000000000;
 				}
 			}else{
 				tmpExp =GlobalParam.HaveExp;
@@ -112,7 +112,9 @@ public class EXPBar : MonoBehaviour {
 		
 		if(tmpGold != GlobalParam.haveGold){
 			long deff =GlobalParam.haveGold-tmpGold;
-			if(deff < 10){
+			if(deff < 0){
+				tmpGold =GlobalParam.haveGold;
+			}else if(deff < 10){
 				tmpGold +=1;
 			}else if(deff < 100){
 				tmpGold +=5;

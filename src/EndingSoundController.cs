@@ -111,6 +111,8 @@ public class EndingSoundController : MonoBehaviour {
 
 	public void BGMController(bool swich){
 		if(swich){
+			bgmChangeFlg = false;
+			mainCameraAudio.volume = 1;
 			mainCameraAudio.Play();
 		}else{
 			bgmChangeFlg =true;
@@ -119,6 +121,8 @@ public class EndingSoundController : MonoBehaviour {
 
 	public void BGMPlayer(bool swich){
 		if(swich){
+			bgmChangeFlg = false;
+			mainCameraAudio.volume = 1;
 			mainCameraAudio.Play();
 		}else{
 			mainCameraAudio.Stop();

@@ -207,6 +207,7 @@ public class ShopControoler : MonoBehaviour {
 		}else{
 			trarderText.text = "Thank you as always!";
 		}
+		arigatoAddTime = 0;
 		arigatoFlg = true;
 	}
 
@@ -217,6 +218,7 @@ public class ShopControoler : MonoBehaviour {
 		}else{
 			trarderText.text = "It's not enough money.";
 		}
+		arigatoAddTime = 0;
 		arigatoFlg = true;
 	}
 }

@@ -473,11 +473,12 @@ public class SkillMaster : MonoBehaviour {
         }
         else
         {
-            int _tmpHp = 0;
+            long _tmpHp = 0;
             for (int i = 0; i < GlobalParam.EnemyHPDamage.Length; i++)
             {
                 if (GlobalParam.LiveEnemyObj[i] && _tmpHp < GlobalParam.EnemyHPDamage[i])
                 {
+                    _tmpHp = GlobalParam.EnemyHPDamage[i];
                     _tmpTarget = i;
                 }
             }

@@ -80,8 +80,8 @@ public class SoundController : MonoBehaviour
 
             mainCameraAudio.volume -= deltaFadeSpeed;
 
-            // Volume is left at zero after the fade; a later Play in BGMController does not
-            // restore it.
+            // Volume is left at zero after the fade; a later Play in BGMController or BGMPlayer
+            // restores it.
             if (mainCameraAudio.volume <= 0)
             {
                 bgmChangeFlg = false;
@@ -131,6 +131,8 @@ public class SoundController : MonoBehaviour
     {
         if (swich)
         {
+            bgmChangeFlg = false;
+            mainCameraAudio.volume = 1;
             mainCameraAudio.Play();
         }
         else
@@ -146,6 +148,8 @@ public class SoundController : MonoBehaviour
     {
         if (swich)
         {
+            bgmChangeFlg = false;
+            mainCameraAudio.volume = 1;
             mainCameraAudio.Play();
         }
         else

@@ -136,6 +136,14 @@ public class MenuTests
 		Assert.True(Play.Until(() => Play.Get<AudioSource>("MainCamera").volume <= 0, 1.1f));
 		Host.Tap("SoundController", "BGMPlayer", "false");
 		Assert.False(Play.Get<AudioSource>("MainCamera").isPlaying);
+		Host.Tap("SoundController", "BGMController", "true");
+		Assert.True(Play.Get<AudioSource>("MainCamera").isPlaying);
+		Assert.Equal(1f, Play.Get<AudioSource>("MainCamera").volume);
+		Host.Tap("SoundController", "BGMController", "false");
+		Play.Until(() => false, 0.2f);
+		Host.Tap("SoundController", "BGMPlayer", "true");
+		Play.Until(() => false, 1.1f);
+		Assert.Equal(1f, Play.Get<AudioSource>("MainCamera").volume);
 
 		Application.LoadLevel("Ending");
 		Play.Until(() => false, 0.1f);
@@ -144,6 +152,8 @@ public class MenuTests
 		Assert.True(Play.Get<AudioSource>("MainCamera").mute);
 		Host.Tap("EndingSoundController", "BGMController", "false");
 		Assert.True(Play.Until(() => Play.Get<AudioSource>("MainCamera").volume <= 0, 1.1f));
+		Host.Tap("EndingSoundController", "BGMPlayer", "true");
+		Assert.Equal(1f, Play.Get<AudioSource>("MainCamera").volume);
 	}
 
 	static void Next()
