@@ -6,7 +6,7 @@ using UnityEngine;
 public class CutInPlate : MonoBehaviour {
 
 	public void ShowCutIn(int skillID){
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == GlobalParam.LANGAGE.JP){
 			GetComponentInChildren<UILabel>().text = PlayerData.SkillNameJp[skillID];
 		}else{
 			GetComponentInChildren<UILabel>().text = PlayerData.SkillNameEn[skillID];

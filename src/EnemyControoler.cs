@@ -375,7 +375,7 @@ public class EnemyControoler : MonoBehaviour {
 					
 					skillAvtiveFlg=true;
 				
-					if(GlobalParam.langage==0){
+					if(GlobalParam.langage==GlobalParam.LANGAGE.JP){
 						cutInPlate.GetComponentInChildren<UILabel>().text=PlayerData.SkillNameJp[skillID];
 					}else{
 						cutInPlate.GetComponentInChildren<UILabel>().text=PlayerData.SkillNameEn[skillID];

@@ -61,7 +61,7 @@ public class GetItemPlate : MonoBehaviour {
 			
 		}else{
 
-			if(GlobalParam.langage==0){
+			if(GlobalParam.langage==GlobalParam.LANGAGE.JP){
 
 				if(changeGoldFlg==true){
 					text.text=DropItemData.ItemNameJP[itemID]+"  "+DropItemData.ItemState[itemID,2]+"Gで売却";

@@ -122,7 +122,7 @@ public class LeaderBoardController : MonoBehaviour
     {
         string postText = string.Empty;
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             postText = postTextJp + GlobalParam.SPDansionFloor + "階層" + postHushJP;
         }
@@ -137,7 +137,7 @@ public class LeaderBoardController : MonoBehaviour
     {
         string postText = string.Empty;
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             postText = postTextJp + GlobalParam.SPDansionFloor + "階層" + postHushJP;
         }
@@ -150,7 +150,7 @@ public class LeaderBoardController : MonoBehaviour
 
     string PostURL()
     {
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             return postURL;
         }

@@ -21,9 +21,9 @@ public class SocialController : MonoBehaviour {
 	/// </summary>
 	public void PostLine(){
 		string postStr = string.Empty;
-		// A langage value of 0 selects the Japanese text and hashtag; any other value falls back
-		// to English.
-		if(GlobalParam.langage == 0){
+		// Japanese selects the Japanese text and hashtag; any other language falls back to
+		// English.
+		if(GlobalParam.langage == GlobalParam.LANGAGE.JP){
 			postStr = (postTextJp+postHushJP);
 		} else {
 			postStr = (postTextEn+postHushEN);
@@ -37,7 +37,7 @@ public class SocialController : MonoBehaviour {
 	public void PostTwitter(){
 
 		string postStr = string.Empty;
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == GlobalParam.LANGAGE.JP){
 			postStr = (postTextJp+postHushJP);
 		} else {
 			postStr = (postTextEn+postHushEN);
@@ -46,7 +46,7 @@ public class SocialController : MonoBehaviour {
 	}
 
 	string PostURL(){
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == GlobalParam.LANGAGE.JP){
 			return postURL;
 		}
 		return postURLEn;

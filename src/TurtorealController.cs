@@ -43,7 +43,7 @@ public class TurtorealController : MonoBehaviour {
     {
         trutorealCount++;
 
-        if(GlobalParam.langage == 0)
+        if(GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             texture.GetComponent<UISprite>().spriteName = "T" + trutorealCount;
             Debug.Log(GlobalParam.langage);
@@ -61,7 +61,7 @@ public class TurtorealController : MonoBehaviour {
     {
         trutorealCount--;
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
             texture.GetComponent<UISprite>().spriteName = "T" + trutorealCount;
         else
             texture.GetComponent<UISprite>().spriteName = "TE" + trutorealCount;
@@ -125,7 +125,7 @@ public class TurtorealController : MonoBehaviour {
 
         trutorealCount = num;
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
             texture.GetComponent<UISprite>().spriteName = "T" + trutorealCount;
         else
             texture.GetComponent<UISprite>().spriteName = "TE" + trutorealCount;

@@ -101,7 +101,7 @@ public class tyutorealController : MonoBehaviour
         }
 
         // The English text needs a different font from the Japanese default.
-        if (GlobalParam.langage != 0)
+        if (GlobalParam.langage != GlobalParam.LANGAGE.JP)
         {
             textLabel.trueTypeFont = enFont;
             titleLabel.trueTypeFont = enFont;
@@ -162,7 +162,7 @@ public class tyutorealController : MonoBehaviour
 
         tyutorealWindow.SetActive(true);
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             titleLabel.text = titleJp[GlobalParam.tyutrealNum];
         }
@@ -171,7 +171,7 @@ public class tyutorealController : MonoBehaviour
             titleLabel.text = titleEn[GlobalParam.tyutrealNum];
         }
 
-        if (GlobalParam.langage == 0)
+        if (GlobalParam.langage == GlobalParam.LANGAGE.JP)
         {
             textLabel.text = textJp[GlobalParam.tyutrealNum];
         }
