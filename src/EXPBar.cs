@@ -45,7 +45,7 @@ public class EXPBar : MonoBehaviour {
 				
 				//オフライン時の場合があるので現在の時間取得
 				if(PlayerPrefs.HasKey ("ExpAddTime")){
-					string oldRealTime = (string)PlayerPrefs.GetString ("ExpAddTime");
+					string oldRealTime = PlayerPrefs.GetString ("ExpAddTime");
 					oldTime = Convert.ToInt64(oldRealTime);
 				}
 				
@@ -135,7 +135,7 @@ public class EXPBar : MonoBehaviour {
 	void CheckAddExp(){
 		//オフライン時の場合があるので現在の時間取得
 		if(PlayerPrefs.HasKey ("ExpAddTime")){
-			string oldRealTime = (string)PlayerPrefs.GetString ("ExpAddTime");
+			string oldRealTime = PlayerPrefs.GetString ("ExpAddTime");
 			oldTime = Convert.ToInt64(oldRealTime);
 		}else{
 			oldTime = DateTime.Now.Ticks;
@@ -230,7 +230,7 @@ public class EXPBar : MonoBehaviour {
 		}
 
 		//１秒あたりの取得EXP
-		double killPar =(double)((double)deff/SPAllDeff*killRapMin);
+		double killPar =deff/SPAllDeff*killRapMin;
 		return killPar;
 	}
 	

@@ -63,11 +63,7 @@ public class LeaderBoardController : MonoBehaviour
     {
         if (GlobalParam.singInFlg)
         {
-            long s_score = 0;
-
-            s_score = GlobalParam.SPDansionFloor;
-
-            Social.ReportScore(s_score, rederBordID, (bool success) =>
+            Social.ReportScore(GlobalParam.SPDansionFloor, rederBordID, (bool success) =>
             {
                 if (success)
                 {

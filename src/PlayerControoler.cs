@@ -303,8 +303,8 @@ public class PlayerControoler : MonoBehaviour {
                 {
                     _damage = 1;
                 }
-                buttoleController.GetComponent<BattleViewController>().ShowDamageEffect(_tmpTarget, effectId, (int)_damage, true);
-                buttoleController.GetComponent<BattleController>().EnemyDamage(_tmpTarget, (int)_damage);
+                buttoleController.GetComponent<BattleViewController>().ShowDamageEffect(_tmpTarget, effectId, _damage, true);
+                buttoleController.GetComponent<BattleController>().EnemyDamage(_tmpTarget, _damage);
             }
         }
     }
