@@ -192,16 +192,16 @@ public class EXPBar : MonoBehaviour {
 	double CheckKillPar(long deff){
 
 		//クエストデフォルト値
-		double gaudMaxText;
-		double gaudMinText;
+		double guardMax;
+		double guardMin;
 		//ダンジョン用改修
 		if(GlobalParam.SPDansionFlg){
 			long floor = 132+GlobalParam.SPDansionFloor*5;
-			gaudMinText = (5*floor*floor/10+5*floor+4000)/2;
-			gaudMaxText = ((10)*floor*floor/10+(10)*floor+4000)*1.2f;
+			guardMin = (5*floor*floor/10+5*floor+4000)/2;
+			guardMax = ((10)*floor*floor/10+(10)*floor+4000)*1.2f;
 		}else{
-			gaudMaxText = GameData.MissionData[GlobalParam.MissionID,3];
-			gaudMinText =GameData.MissionData[GlobalParam.MissionID,4];
+			guardMax = GameData.MissionData[GlobalParam.MissionID,3];
+			guardMin =GameData.MissionData[GlobalParam.MissionID,4];
 		}
 		double SPAllAttck =0;
 		double SPAllDeff=0;
@@ -218,12 +218,12 @@ public class EXPBar : MonoBehaviour {
 
 		// Equals A³/(A²+min²), with A the total party attack. Strength is cut hard while attack is
 		// near the guard value, and the result is never below 1.
-		long gageMin = (long)((SPAllAttck /(SPAllAttck*SPAllAttck+gaudMinText*gaudMinText))*(SPAllAttck*SPAllAttck));
+		long gageMin = (long)((SPAllAttck /(SPAllAttck*SPAllAttck+guardMin*guardMin))*(SPAllAttck*SPAllAttck));
 		if(gageMin <1){
 			gageMin = 1;
 		}
 		// The kill rate is capped at one kill per party member.
-		double killRapMin = gageMin/gaudMaxText;
+		double killRapMin = gageMin/guardMax;
 		//撃破確率
 		if(killRapMin > GlobalParam.partyNum){
 			killRapMin = GlobalParam.partyNum;

@@ -127,10 +127,10 @@ public class EnemyControoler : MonoBehaviour {
 					// and clears both flags so the next attack can start.
 					effAddTime+=Time.deltaTime;
 
-					float aa=Mathf.Lerp(enemySprite.gameObject.transform.position.x, enemySprite.gameObject.transform.position.x+0.08f, effTime);
+					float posX=Mathf.Lerp(enemySprite.gameObject.transform.position.x, enemySprite.gameObject.transform.position.x+0.08f, effTime);
 
 
-					enemySprite.gameObject.transform.position=new Vector3(aa, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.z);
+					enemySprite.gameObject.transform.position=new Vector3(posX, enemySprite.gameObject.transform.position.y, enemySprite.gameObject.transform.position.z);
 
 					if(effAddTime>effTime){
 						
@@ -260,45 +260,45 @@ public class EnemyControoler : MonoBehaviour {
 		int width = atlas.GetSprite(s_id).width;
 		
 		//倍率
-		int nai;
+		int scale;
 		// Bosses draw at 5x their atlas size, regular enemies at 3x.
 		if(GlobalParam.enemyNum+1>mID){
-			nai=5;
+			scale=5;
 		}else{
-			nai=3;
+			scale=3;
 		}
 
 		enemySprite.spriteName = s_id;
-		enemySprite.height =height*nai;
-		enemySprite.width =width*nai;
+		enemySprite.height =height*scale;
+		enemySprite.width =width*scale;
 
 		if(GlobalParam.BossApperFlg==false){
 			enemySprite.pivot=UIWidget.Pivot.Top;
 		}
 
-		float nanka;
+		float hpPosY;
 
 		// The life bar sits just above a regular enemy and just below a boss, never higher than
 		// 0.95.
 		if(enemySprite.gameObject.transform.position.y>0.95f){
-			nanka=0.95f;
+			hpPosY=0.95f;
 		}else{
 
 			if(GlobalParam.BossApperFlg==false){
-				nanka=(enemySprite.gameObject.transform.position.y+0.02f);
+				hpPosY=(enemySprite.gameObject.transform.position.y+0.02f);
 			}else{
-				nanka=(enemySprite.gameObject.transform.position.y-0.02f);
+				hpPosY=(enemySprite.gameObject.transform.position.y-0.02f);
 			}
 		}
 		
 
 
-		enemyHP.gameObject.transform.position=new Vector3(enemyDefoltPos.x, nanka, enemyDefoltPos.z);
+		enemyHP.gameObject.transform.position=new Vector3(enemyDefoltPos.x, hpPosY, enemyDefoltPos.z);
 
 		enemySprite.pivot=UIWidget.Pivot.Bottom;
 		enemySprite.spriteName = s_id;
-		enemySprite.height =height*nai;
-		enemySprite.width =width*nai;
+		enemySprite.height =height*scale;
+		enemySprite.width =width*scale;
 
 		enemyHP.value=1.0f;
 
@@ -315,13 +315,13 @@ public class EnemyControoler : MonoBehaviour {
 			
 			float nr=Random.Range(0.95f, 1.05f);
 
-			double droundu=GlobalParam.FixState[target, (int)EnemyState.DEF]+GlobalParam.LivePlayerObj[target].GetComponent<PlayerControoler>().upState[(int)EnemyState.DEF];
+			double targetDEF=GlobalParam.FixState[target, (int)EnemyState.DEF]+GlobalParam.LivePlayerObj[target].GetComponent<PlayerControoler>().upState[(int)EnemyState.DEF];
 			double myATK=ATK+upState[(int)EnemyState.ATK];
 
 			
 			// Damage is ATK * ATK^2 / (ATK^2 + DEF^2), scaled by a random 0.95 to 1.05, at least
 			// 1. ATK 100 and DEF 100 give about 50, and DEF 0 gives about 100.
-			long damage=(long)(myATK/(myATK*myATK+droundu*droundu+0.0)*(myATK*myATK+0.0)*nr+0.0);
+			long damage=(long)(myATK/(myATK*myATK+targetDEF*targetDEF+0.0)*(myATK*myATK+0.0)*nr+0.0);
 
 			if(damage<1){
 				damage=1;
@@ -703,17 +703,17 @@ public class EnemyControoler : MonoBehaviour {
 			deadEnemyTexture.SendMessage("ChoiceSprite", EnemyId);
 			deadEnemyTexture.transform.position=enemyDefoltPos;
 			
-			GameObject iceEffect = GameObject.Instantiate(ExpText, enemyDefoltPos, gameObject.transform.rotation) as GameObject;
+			GameObject expPopup = GameObject.Instantiate(ExpText, enemyDefoltPos, gameObject.transform.rotation) as GameObject;
 
 			if(EnemyId==84){
 				//ゴブリンマスター専用演出
-				iceEffect.GetComponent<UILabel>().color=extraColor;
+				expPopup.GetComponent<UILabel>().color=extraColor;
 			}
 
-			iceEffect.transform.parent = this.UIPanel.transform;
-			iceEffect.transform.localScale = new Vector3(1, 1, 1); // こうしないと見た目のスケールが 0 になります。
+			expPopup.transform.parent = this.UIPanel.transform;
+			expPopup.transform.localScale = new Vector3(1, 1, 1); // こうしないと見た目のスケールが 0 になります。
 			
-			iceEffect.SendMessage("GetExpShow", Exp);
+			expPopup.SendMessage("GetExpShow", Exp);
 			
 			
 			// 敵全滅なら次へのグラフを設定する
@@ -914,17 +914,17 @@ public class EnemyControoler : MonoBehaviour {
 		deadEnemyTexture.SendMessage("ChoiceSprite", EnemyId);
 		deadEnemyTexture.transform.position=enemyDefoltPos;
 		
-		GameObject iceEffect = GameObject.Instantiate(ExpText, enemyDefoltPos, gameObject.transform.rotation) as GameObject;
+		GameObject expPopup = GameObject.Instantiate(ExpText, enemyDefoltPos, gameObject.transform.rotation) as GameObject;
 
 		if(EnemyId==84){
 			//ゴブリンマスター専用演出
-			iceEffect.GetComponent<UILabel>().color=extraColor;
+			expPopup.GetComponent<UILabel>().color=extraColor;
 		}
 
-		iceEffect.transform.parent = this.UIPanel.transform;
-		iceEffect.transform.localScale = new Vector3(1, 1, 1); // こうしないと見た目のスケールが 0 になります。
+		expPopup.transform.parent = this.UIPanel.transform;
+		expPopup.transform.localScale = new Vector3(1, 1, 1); // こうしないと見た目のスケールが 0 になります。
 
-		iceEffect.SendMessage("GetExpShow", Exp);
+		expPopup.SendMessage("GetExpShow", Exp);
 
 
 		// The next enemy is picked by BattleController for this slot.

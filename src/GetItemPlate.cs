@@ -80,9 +80,9 @@ public class GetItemPlate : MonoBehaviour {
 			
 
 			string s_id = string.Empty;
-			float nai = 0;
+			float scale = 0;
 			s_id = "item_"+itemID;
-			nai=2.75f;
+			scale=2.75f;
 
 			#region spriteを取り出す
 			int height = atlas.GetSprite(s_id).height;
@@ -93,8 +93,8 @@ public class GetItemPlate : MonoBehaviour {
 			
 			
 			itemIcon.spriteName = s_id;
-			itemIcon.height =(int)(height*nai);
-			itemIcon.width =(int)(width*nai);
+			itemIcon.height =(int)(height*scale);
+			itemIcon.width =(int)(width*scale);
 
 		}
 		

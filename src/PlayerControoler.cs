@@ -155,7 +155,7 @@ public class PlayerControoler : MonoBehaviour {
                 }
                 if (shake_is_active)
                 {
-                    Shake_Enemy();
+                    Shake_Player();
                 }
             }
             // The displayed HP catches up with the real HP one step per frame until they match.
@@ -286,13 +286,13 @@ public class PlayerControoler : MonoBehaviour {
             bool _isSkillActive = SkillCheck();
             if (!_isSkillActive)
             {
-                float _kyoumetsu = Random.Range(0.95f, 1.05f);
+                float _randomRate = Random.Range(0.95f, 1.05f);
                 double _atk = ATK + upState[0];
                 double _def = GlobalParam.LiveEnemyObj[_tmpTarget].GetComponent<EnemyControoler>().DEF + GlobalParam.LiveEnemyObj[_tmpTarget].GetComponent<EnemyControoler>().upState[1];
                 // Damage = atk^3 / (atk^2 + def^2) times a random 0.95 to 1.05. For example, atk
                 // 100 and def 100 give 1,000,000 / 20,000 = 50, so 47 to 52. With def 0 the damage
                 // is the full atk.
-                int _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _kyoumetsu);
+                int _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _randomRate);
                 // Enemy id 84 always takes exactly 1 damage from normal hits.
                 if (GlobalParam.LiveEnemyObj[_tmpTarget].GetComponent<EnemyControoler>().EnemyId == 84)
                 {
@@ -396,7 +396,7 @@ public class PlayerControoler : MonoBehaviour {
     /// Shakes the sprite sideways for 0.2 s with a strength that falls from 0.025, then snaps it
     /// back to playerDefoltPos.
     /// </summary>
-    void Shake_Enemy()
+    void Shake_Player()
     {
         if (shake_is_active)
         {
@@ -428,7 +428,7 @@ public class PlayerControoler : MonoBehaviour {
     int TargetChoise()
     {
         int _tmpTarget = -1;
-        int tmpEnemyRate = 0;
+        int liveEnemyCount = 0;
         if (GlobalParam.BossApperFlg)
         {
             _tmpTarget = 4;
@@ -453,10 +453,10 @@ public class PlayerControoler : MonoBehaviour {
                 {
                     if (GlobalParam.LiveEnemyObj[j])
                     {
-                        tmpEnemyRate++;
+                        liveEnemyCount++;
                     }
                 }
-                int _rand = Random.Range(0, tmpEnemyRate);
+                int _rand = Random.Range(0, liveEnemyCount);
                 int tmpNum = 0;
                 for (int i = 0; i < GlobalParam.LiveEnemyObj.Length; i++)
                 {
@@ -534,42 +534,42 @@ public class PlayerControoler : MonoBehaviour {
     /// </summary>
     void PlayerLifeBar()
     {
-        long _hpDef = (long)(playerTmpHp - HP);
-        if (_hpDef > 0)
+        long _hpDiff = (long)(playerTmpHp - HP);
+        if (_hpDiff > 0)
         {
-            if (_hpDef < 10)
+            if (_hpDiff < 10)
             {
                 playerTmpHp = playerTmpHp - 1;
             }
-            else if (_hpDef < 100)
+            else if (_hpDiff < 100)
             {
                 playerTmpHp = playerTmpHp - 5;
             }
-            else if (_hpDef < 1000)
+            else if (_hpDiff < 1000)
             {
                 playerTmpHp = playerTmpHp - 50;
             }
-            else if (_hpDef < 10000)
+            else if (_hpDiff < 10000)
             {
                 playerTmpHp = playerTmpHp - 500;
             }
-            else if (_hpDef < 100000)
+            else if (_hpDiff < 100000)
             {
                 playerTmpHp = playerTmpHp - 5000;
             }
-            else if (_hpDef < 1000000)
+            else if (_hpDiff < 1000000)
             {
                 playerTmpHp = playerTmpHp - 50000;
             }
-            else if (_hpDef < 10000000)
+            else if (_hpDiff < 10000000)
             {
                 playerTmpHp = playerTmpHp - 500000;
             }
-            else if (_hpDef < 100000000)
+            else if (_hpDiff < 100000000)
             {
                 playerTmpHp = playerTmpHp - 5000000;
             }
-            else if (_hpDef < 1000000000)
+            else if (_hpDiff < 1000000000)
             {
                 playerTmpHp = playerTmpHp - 50000000;
             }
@@ -578,41 +578,41 @@ public class PlayerControoler : MonoBehaviour {
                 playerTmpHp = playerTmpHp - 500000000;
             }
         }
-        else if (_hpDef < 0)
+        else if (_hpDiff < 0)
         {
-            if (_hpDef > -10)
+            if (_hpDiff > -10)
             {
                 playerTmpHp = playerTmpHp + 1;
             }
-            else if (_hpDef > -100)
+            else if (_hpDiff > -100)
             {
                 playerTmpHp = playerTmpHp + 5;
             }
-            else if (_hpDef > -1000)
+            else if (_hpDiff > -1000)
             {
                 playerTmpHp = playerTmpHp + 50;
             }
-            else if (_hpDef > -10000)
+            else if (_hpDiff > -10000)
             {
                 playerTmpHp = playerTmpHp + 500;
             }
-            else if (_hpDef > -100000)
+            else if (_hpDiff > -100000)
             {
                 playerTmpHp = playerTmpHp + 5000;
             }
-            else if (_hpDef > -1000000)
+            else if (_hpDiff > -1000000)
             {
                 playerTmpHp = playerTmpHp + 50000;
             }
-            else if (_hpDef > -10000000)
+            else if (_hpDiff > -10000000)
             {
                 playerTmpHp = playerTmpHp + 500000;
             }
-            else if (_hpDef > -100000000)
+            else if (_hpDiff > -100000000)
             {
                 playerTmpHp = playerTmpHp + 5000000;
             }
-            else if (_hpDef > -1000000000)
+            else if (_hpDiff > -1000000000)
             {
                 playerTmpHp = playerTmpHp + 50000000;
             }

@@ -108,10 +108,10 @@ public class SkillMaster : MonoBehaviour {
                     {
                         if (GlobalParam.LivePlayerObj[i])
                         {
-                            long _intDemage = GlobalParam.LivePlayerObj[i].GetComponent<PlayerControoler>().MaxHP - GlobalParam.LivePlayerObj[i].GetComponent<PlayerControoler>().HP;
-                            if (_tmpDamage < _intDemage)
+                            long _damage = GlobalParam.LivePlayerObj[i].GetComponent<PlayerControoler>().MaxHP - GlobalParam.LivePlayerObj[i].GetComponent<PlayerControoler>().HP;
+                            if (_tmpDamage < _damage)
                             {
-                                _tmpDamage = _intDemage;
+                                _tmpDamage = _damage;
                                 _tmpNum = i;
                             }
                         }
@@ -139,10 +139,10 @@ public class SkillMaster : MonoBehaviour {
                         // healing.
                         if (GlobalParam.LiveEnemyObj[i] && GlobalParam.LiveEnemyObj[i].activeSelf)
                         {
-                            long _intDemage = GlobalParam.LiveEnemyObj[i].GetComponent<EnemyControoler>().HPMax - GlobalParam.LiveEnemyObj[i].GetComponent<EnemyControoler>().HP;
-                            if (_tmpDamage < _intDemage)
+                            long _damage = GlobalParam.LiveEnemyObj[i].GetComponent<EnemyControoler>().HPMax - GlobalParam.LiveEnemyObj[i].GetComponent<EnemyControoler>().HP;
+                            if (_tmpDamage < _damage)
                             {
-                                _tmpDamage = _intDemage;
+                                _tmpDamage = _damage;
                                 _tmpNum = i;
                             }
                         }
@@ -320,7 +320,7 @@ public class SkillMaster : MonoBehaviour {
         double _atk = 0;
         double _def = 0;
         // Same formula as a normal hit, scaled by the skill's power percent, with a minimum of 1.
-        float _kyoumetsu = Random.Range(0.95f,1.05f);
+        float _randomRate = Random.Range(0.95f,1.05f);
         int _damage = 0;
         if(side == "Player")
         {
@@ -330,7 +330,7 @@ public class SkillMaster : MonoBehaviour {
             {
                 _atk = (int)((GlobalParam.LiveEnemyObj[useCharacterID].GetComponent<EnemyControoler>().ATK + GlobalParam.LiveEnemyObj[useCharacterID].GetComponent<EnemyControoler>().upState[0]) * PlayerData.SkillState[skillID, 1] / 100f);
                 _def = GlobalParam.FixState[targetNum, 1] + GlobalParam.LivePlayerObj[targetNum].GetComponent<PlayerControoler>().upState[1];
-                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _kyoumetsu);
+                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _randomRate);
             }
         }
         else
@@ -340,7 +340,7 @@ public class SkillMaster : MonoBehaviour {
                 _atk = (int)(GlobalParam.FixState[useCharacterID, 0] + GlobalParam.LivePlayerObj[useCharacterID].GetComponent<PlayerControoler>().upState[0]);
                 _def = GlobalParam.LiveEnemyObj[targetNum].GetComponent<EnemyControoler>().DEF + GlobalParam.LiveEnemyObj[targetNum].GetComponent<EnemyControoler>().upState[1];
                 // Party skills add the user's skillPowerUp to the power percent.
-                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _kyoumetsu * (PlayerData.SkillState[skillID, 1] + GlobalParam.skillPowerUp[useCharacterID]) / 100d);
+                _damage = (int)((_atk / (_atk * _atk + _def * _def)) * (_atk * _atk) * _randomRate * (PlayerData.SkillState[skillID, 1] + GlobalParam.skillPowerUp[useCharacterID]) / 100d);
             }
         }
         if(_damage < 1)
@@ -466,7 +466,7 @@ public class SkillMaster : MonoBehaviour {
     private static int PlayerTargetChoise()
     {
         int _tmpTarget = -1;
-        int tmpEnemyRate = 0;
+        int liveEnemyCount = 0;
         if (GlobalParam.BossApperFlg)
         {
             _tmpTarget = 4;
@@ -489,10 +489,10 @@ public class SkillMaster : MonoBehaviour {
                 {
                     if (GlobalParam.LiveEnemyObj[j])
                     {
-                        tmpEnemyRate++;
+                        liveEnemyCount++;
                     }
                 }
-                int _rand = Random.Range(0, tmpEnemyRate);
+                int _rand = Random.Range(0, liveEnemyCount);
                 int tmpNum = 0;
                 for (int i = 0; i < GlobalParam.LiveEnemyObj.Length; i++)
                 {
